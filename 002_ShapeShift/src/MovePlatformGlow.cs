@@ -18,7 +18,7 @@ public class MovePlatformGlow : MonoBehaviour {
 	float timer;
 	public float changeColourTime = 2f;
 	
-	void Enable(){
+	void OnEnable(){
 		Invoke ("DisableFadeInOut",3f);
 	}
 	
