@@ -98,8 +98,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return EngineHost.FrameTime; } }
-
-        public static float time { get { return (float)EngineHost.now; } }
     }
 
     public static class Screen
