@@ -56,14 +56,8 @@ static class Program
     }
 
     /// <summary>
-    /// The object of that name, an active one first.
+    /// The component of that type on an object of that name, an active one first.
     /// </summary>
-    static GameObject Find(string name)
-    {
-        var named = EngineHost.Objects.Where(go => go.name == name).ToList();
-        return named.FirstOrDefault(go => go.activeInHierarchy) ?? named.FirstOrDefault();
-    }
-
     static T FindUi<T>(string name) where T : Component
     {
         var found = EngineHost.Objects.Where(go => go.name == name).Select(go => go.GetComponent<T>()).Where(c => c != null).ToList();
@@ -142,7 +136,7 @@ static class Program
 
     static void Inspect(string name)
     {
-        GameObject go = Find(name);
+        GameObject go = FindUi<Transform>(name)?.gameObject;
         if (go == null)
         {
             Console.WriteLine("no object named " + name);

@@ -187,8 +187,7 @@ static class Scene
         };
         gameplayHelp.helpPages = Pages("Help", 2, gameplayHelpObject, gameplayHelp.NextPageFromGameplay);
 
-        pauseObject.AddComponent<PauseMenu>();
-        var pause = pauseObject.GetComponent<PauseMenu>();
+        var pause = pauseObject.AddComponent<PauseMenu>();
         pause.musicSlider = Slider("Music", pauseObject, data.SaveMusicValue);
         pause.sfxSlider = Slider("SFX", pauseObject, data.SaveSFXValue);
         Button("Resume", pauseObject, () => { pauseObject.SetActive(false); game.ResumeGame(); });
