@@ -133,6 +133,7 @@ namespace AlteRix.ShapeShift
                 counter += 5;
 
                 //For Every Disable After some time
+                CancelInvoke("DisablePopup");
                 Invoke("DisablePopup", 1.5f);
             }
         }
@@ -145,13 +146,14 @@ namespace AlteRix.ShapeShift
             //Randomly generate a number to choose which effect to show
             int textureNumber = UnityEngine.Random.Range(0, gameoverTextures.Length);
 
-            // Shares popupImage and the DisablePopup timer with the score and miss popups, so a
-            // newer popup can be hidden by an older pending timer.
+            // Shares popupImage and the DisablePopup timer with the score and miss popups; a newer
+            // popup restarts the timer.
             popupImage.gameObject.SetActive(true);
             popupImage.sprite = gameoverTextures[textureNumber].sprite;
             popupImage.GetComponent<Animator>().Play("Popups");
 
             //For Every Disable After some time
+            CancelInvoke("DisablePopup");
             Invoke("DisablePopup", 1.5f);
         }
 
@@ -168,6 +170,7 @@ namespace AlteRix.ShapeShift
             popupImage.GetComponent<Animator>().Play("Popups");
 
             //For Every Disable After some time
+            CancelInvoke("DisablePopup");
             Invoke("DisablePopup", 1.5f);
         }
 
